@@ -1,0 +1,15 @@
+using UnityEngine;
+
+
+
+/// <summary>
+/// Explicit values, so code mapping integers depends on this numbering.
+/// </summary>
+public enum AndroidDialogResult {
+	YES = 0,
+	NO = 1,
+	RATED = 2,
+	REMIND = 3,
+	DECLINED = 4,
+	CLOSED = 5
+}

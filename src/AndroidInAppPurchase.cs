@@ -1,0 +1,7 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Handler signature for events carrying a CEvent.
+/// </summary>
+public delegate void DataEventHandlerFunction(CEvent e);

@@ -1,0 +1,8 @@
+/// <summary>
+/// Has no state or behavior.
+/// </summary>
+internal class EmptyHelper {
+
+	public EmptyHelper() {
+	}
+}
