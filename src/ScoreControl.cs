@@ -114,9 +114,9 @@ public class ScoreControl : MonoBehaviour
 			scorePositionMargin = PlayerPrefs.GetFloat("highScore");
 		}
 
-		// Submits the stored best before this run's score is compared, so a new best reaches the
-		// leaderboard only at a later death.
-		Singletone<GooglePlayManager>.instance.submitScoreById(LEADERBOARD_ID, (int)scorePositionMargin);
+		// Submits the better of the stored best and this run's score, so a new best reaches the
+		// leaderboard at this death.
+		Singletone<GooglePlayManager>.instance.submitScoreById(LEADERBOARD_ID, (int)Mathf.Max(score, scorePositionMargin));
 
 		// Strictly greater, so tying the best leaves newHigh at 0 and the stored value unchanged.
 		if (score > scorePositionMargin)

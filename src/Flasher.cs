@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Flasher : MonoBehaviour
+{
+	public void Flash()
+	{
+		GetComponent<Animator>().SetTrigger("flash");
+	}
+}

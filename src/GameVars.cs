@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GameVars : MonoBehaviour
+{
+	public float scrollSpeed;
+}

@@ -1,0 +1,4 @@
+// Stands in for the in-app purchase plug-in's event data, which nothing here reads.
+public class CEvent
+{
+}
