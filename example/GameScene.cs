@@ -9,7 +9,6 @@ public class GameScene
 	public GameObject leftFoot;
 	public GameObject rightFoot;
 	public tk2dTextMesh scoreText;
-	public GameObject camera;
 
 	public static GameScene BuildWalker(float winScore)
 	{
@@ -47,7 +46,7 @@ public class GameScene
 		instructions.AddComponent<Animator>();
 		instructions.AddComponent<TapInstructions>();
 
-		camera = new GameObject("Camera");
+		GameObject camera = new GameObject("Camera");
 		camera.AddComponent<SimpleMove>().moveVelocity = new Vector3(0, gameVars.scrollSpeed, 0);
 		Spawner spawner = camera.AddComponent<Spawner>();
 		spawner.spawnPoint = Child(camera, "SpawnPoint", 3.5f);

@@ -17,8 +17,6 @@ namespace UnityEngine
 		public static Vector2 operator *(Vector2 v, float f) => new Vector2(v.x * f, v.y * f);
 
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-
-		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 	}
 
 	public struct Vector3
@@ -33,8 +31,6 @@ namespace UnityEngine
 			this.y = y;
 			this.z = z;
 		}
-
-		public static Vector3 zero => new Vector3(0, 0, 0);
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 
