@@ -6,7 +6,7 @@ public class PartsTests
 {
 	const float FRAME = 1 / 60f;
 
-	static GameObject Piece(string tag, float y, float height)
+	internal static GameObject Piece(string tag, float y, float height)
 	{
 		GameObject piece = new GameObject(tag);
 		piece.tag = tag;

@@ -37,15 +37,6 @@ public class WalkTests
 		}
 	}
 
-	static GameObject Hazard(string tag, float y)
-	{
-		GameObject hazard = new GameObject(tag);
-		hazard.tag = tag;
-		hazard.transform.position = new Vector3(0, y, 0);
-		hazard.AddComponent<Renderer>().size = new Vector3(4, 0.3f, 0);
-		return hazard;
-	}
-
 	[Fact]
 	public void TapPlantsTheMovingFootAndStartsTheOther()
 	{
@@ -82,7 +73,7 @@ public class WalkTests
 	{
 		GameScene scene = StartRun(100);
 		RunUntil(0.5f);
-		Hazard(tag, scene.leftFoot.transform.position.y);
+		PartsTests.Piece(tag, scene.leftFoot.transform.position.y, 0.3f);
 		TapAt(Time.time + FRAME);
 
 		Assert.Equal(deathType, PlayerPrefs.GetInt("deathType"));
@@ -99,8 +90,8 @@ public class WalkTests
 	{
 		GameScene scene = StartRun(2);
 		PlayerPrefs.SetFloat("highScore", storedBest);
-		Hazard("Crack", 0.6f);
-		Hazard("Gap", 1.6f);
+		PartsTests.Piece("Crack", 0.6f, 0.3f);
+		PartsTests.Piece("Gap", 1.6f, 0.3f);
 		TextWriter output = Console.Out;
 		StringWriter log = new StringWriter();
 		Console.SetOut(log);

@@ -101,8 +101,6 @@ namespace UnityEngine
 			Unload();
 			Time.time = 0;
 			Application.loadedLevelName = "";
-			Input.queuedTouches.Clear();
-			Input.queuedMouse = false;
 		}
 
 		public static void QueueMousePress() => Input.queuedMouse = true;
