@@ -108,18 +108,18 @@ public class ScoreControl : MonoBehaviour
 
 	private void GoToRestartScreen()
 	{
-		float scorePositionMargin = 0f;
+		float highScore = 0f;
 		if (PlayerPrefs.HasKey("highScore"))
 		{
-			scorePositionMargin = PlayerPrefs.GetFloat("highScore");
+			highScore = PlayerPrefs.GetFloat("highScore");
 		}
 
 		// Submits the better of the stored best and this run's score, so a new best reaches the
 		// leaderboard at this death.
-		Singletone<GooglePlayManager>.instance.submitScoreById(LEADERBOARD_ID, (int)Mathf.Max(score, scorePositionMargin));
+		Singletone<GooglePlayManager>.instance.submitScoreById(LEADERBOARD_ID, (int)Mathf.Max(score, highScore));
 
 		// Strictly greater, so tying the best leaves newHigh at 0 and the stored value unchanged.
-		if (score > scorePositionMargin)
+		if (score > highScore)
 		{
 			PlayerPrefs.SetFloat("highScore", score);
 			Singletone<AndroidGoogleAnalytics>.instance.SendEvent("High Score", score.ToString(), null, (long)score);
