@@ -36,7 +36,7 @@ public class Spawner : MonoBehaviour {
 		prevSpawnUnsafe = false;
 
 		// Hazards are held back until both the time and the spawn point height are past these
-		// marks, because line 85 spawns safeSpawn if either one is not yet reached.
+		// marks, because spawnObj spawns safeSpawn if either one is not yet reached.
 		unsafeSpawnStartTime = Time.time + initialSafeTime;
 		unsafeSpawnStartDist = spawnPoint.transform.position.y + initialSafeDist;
 	}
