@@ -78,9 +78,9 @@ public class Spawner : MonoBehaviour {
 		Renderer basedRen = basedOn.GetComponentsInChildren<Renderer>(true)[0];
 		Renderer toRen = toMove.GetComponentsInChildren<Renderer>(true)[0];
 		
-		float minBasedY = basedRen.bounds.center.y + basedRen.bounds.extents.y;
-		float goalMaxY = minBasedY + toRen.bounds.extents.y;
-		float moveAmt = goalMaxY - toMove.transform.position.y;
+		float maxBasedY = basedRen.bounds.center.y + basedRen.bounds.extents.y;
+		float goalY = maxBasedY + toRen.bounds.extents.y;
+		float moveAmt = goalY - toMove.transform.position.y;
 		
 		toMove.transform.Translate(0,moveAmt,0);
 	}
