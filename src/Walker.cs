@@ -278,10 +278,8 @@ public class Walker : MonoBehaviour {
 	void SetAnimVars()
 	{
 		// Both feet must carry CrackDetect.
-		CrackDetect crackDetect = upFoot.GetComponent<CrackDetect>();
-		crackDetect.FootDown(false); //set the up foot back to normal, it could have been ahead last time
-		CrackDetect crackDetect2 = downFoot.GetComponent<CrackDetect>();
-		crackDetect2.FootDown(true);
+		upFoot.GetComponent<CrackDetect>().FootDown(false); //set the up foot back to normal, it could have been ahead last time
+		downFoot.GetComponent<CrackDetect>().FootDown(true);
 	}
 
 	void SwapFeet()
